@@ -1,0 +1,22 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class ColorDoor : MonoBehaviour {
+
+    Material mat;
+	// Use this for initialization
+	void Start ()
+	{
+        mat = GetComponent<Renderer>().material;
+
+        Sequence changeColorSequence = DOTween.Sequence();
+        // Cycles half-bright red, green and yellow, 0.3 s each, endlessly; the material is the
+        // renderer's instance, so only this door changes.
+        changeColorSequence.Append(mat.DOColor(Color.red*0.5f, 0.3f))
+            .Append(mat.DOColor(Color.green*0.5f, 0.3f))
+            .Append(mat.DOColor(Color.yellow*0.5f, 0.3f))
+            .SetLoops(-1)
+            .SetEase(Ease.Linear);
+	
+	}
+}

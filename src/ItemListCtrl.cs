@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+using UnityEngine.UI;
+public class ItemListCtrl : MonoBehaviour {
+
+
+	public RectTransform plane;
+
+
+	public GameObject copyobj;
+
+	public List<GameObject> list = new List<GameObject> ();
+	// Use this for initialization
+	void Start () {
+		Debug.Log ("ItemListCtrl Start");
+
+		copyobj.SetActive (false);
+	}
+
+
+
+
+	/// <summary>
+	/// Removes all old cells before building new ones; Destroy waits until the end of the frame, so
+	/// old and new cells both exist briefly.
+	/// </summary>
+	public void CreatList(List<GameDataEditor.GDEItemData> datas)
+	{
+		for(int i = 0; i < list.Count; i++)
+		{
+			Destroy(list[i]);
+		}
+
+
+		list = new List<GameObject> ();
+		for(int i = 0; i < datas.Count; i++)
+		{
+
+			GameObject temp = GameObject.Instantiate(copyobj) as GameObject;
+			// Scale is reset after parenting because SetParent keeps world scale, which would
+			// otherwise resize the cell under a scaled canvas.
+			temp.transform.SetParent(plane);
+			temp.transform.localScale = Vector3.one;
+			temp.SetActive(true);
+			temp.GetComponent<ItemBuyButton>().LoadData(datas[i]);
+
+			list.Add(temp);
+		}
+
+	}
+
+
+}
