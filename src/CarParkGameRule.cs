@@ -196,7 +196,7 @@ public class CarParkGameRule : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Tween tween = MyTween.get_tw();
+        MyTween tween = MyTween.get_tw();
         if (!EditorLevel)
         {
             // Counting stops on win, fail or pause and never goes below the frame that crosses
@@ -416,8 +416,8 @@ public class CarParkGameRule : MonoBehaviour
             starBonue = (outStar - Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars) * Main.Sington().GetNowLevelData(this.level).money;
             Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars = outStar;
         }
-        // Assumes data exists for the next level; GetNowLevelData is dereferenced without a null
-        // check.
+        // The last level has no next level to unlock.
+        if (Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel+1) != null)
         Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel+1).isunlcok = true;
 
         this.uiCtrl.SetWinInfo(starBonue,(int)(this.time* Main.Sington().GetNowLevelData(this.level).exmoney),"x" + nowStarBonus+"    x" + Main.Sington().GetNowLevelData(this.level).money,"x"+(int)this.time+"    x" + Main.Sington().GetNowLevelData(this.level).exmoney);

@@ -44,10 +44,10 @@ public class CarParkUICtrl : MonoBehaviour
     {
         FreashCtrl();
         UITween.HideTween("Pause");
-        // Deactivation waits one second, presumably for the hide tween; reopening within that
-        // second can be undone by this call.
+        // Deactivation waits one second, presumably for the hide tween; a pause reopened within
+        // that second stays shown.
         DOVirtual.DelayedCall(1.0f,()=>{
-            pause.SetActive(false);
+            if (!gameRule.isPause) pause.SetActive(false);
         });
     }
 
@@ -73,7 +73,7 @@ public class CarParkUICtrl : MonoBehaviour
         }
 
         // CtrlType must be a valid index into ctrls; a stored value outside its range throws.
-        ctrls[PlayerPrefs.GetInt("CtrlType",0)].SetActive(true);
+        ctrls[PlayerPrefs.GetInt("vehicleCtrlType",0)].SetActive(true);
     }
 
     public void OpenWin()

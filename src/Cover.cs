@@ -94,8 +94,8 @@ public class Cover : MonoBehaviour
             new UnityEngine.AndroidJavaObject("com.renrovan.cjrxfcapk.nearme.gamecenter.MyUtils").CallStatic("adkaiguankongzhi", 3);
         }));
 
-        // isSettingOpen tracks whether the Setting panel is shown; OnCloseSetting hides it without
-        // clearing the flag, so the next OnSetting may try to hide it again.
+        // isSettingOpen tracks whether the Setting panel is shown; OnCloseSetting hides it and
+        // clears the flag.
         if (!isSettingOpen)
         {
             isSettingOpen = true;
@@ -117,6 +117,7 @@ public class Cover : MonoBehaviour
     {
 
         UITween.HideTween("Setting");
+        isSettingOpen = false;
         UnityEngine.AndroidJavaObject currentActivity = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
         currentActivity.Call("runOnUiThread", new UnityEngine.AndroidJavaRunnable(() =>
         {

@@ -87,6 +87,9 @@ public class ZallalinSDK : MonoBehaviour {
 
     private void InitBill()
     {
+        Unibiller.onPurchaseComplete += OnBuy;
+        Unibiller.onTransactionsRestored += onTransactionsRestoredEvent;
+        InitCanRestoreFlag();
     }
 
 	public void BillItem(ZallalinComponent target, string id)

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CameraCullByDistanceWithLayer : MonoBehaviour
+{
+    public float[] layerCullDistances;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ConnectCargoToDisc : MonoBehaviour
+{
+    public Cargocontrol targetCargo;
+}

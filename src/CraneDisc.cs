@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CraneDisc : MonoBehaviour
+{
+    public Cargocontrol currentCargo;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ParkAreaCenterTrigger : MonoBehaviour
+{
+    public Transform centerTrigger;
+}

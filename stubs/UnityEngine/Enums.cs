@@ -1,0 +1,15 @@
+// Stand-in for Unity's KeyCode, TextAnchor and TextureFormat enums (Unity's numbering).
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        None = 0, Return = 13, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Menu = 319, Mouse0 = 323, Mouse1, Mouse2
+    }
+
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+}
