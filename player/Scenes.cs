@@ -242,6 +242,7 @@ public static class Scenes
         boat.waterWaveBack = Add<ParticleSystem>("BoatWaveBack", boat.transform);
         boat.fireDusts = new[] { Add<ParticleEmitter>("BoatDust", boat.transform) };
         boat.startLiftLimit = new Vector2(2, 1);
+        boat.MovementSpeed = 0;
 
         GoUpTriger ride = Add<GoUpTriger>("RideTrigger");
         ride.gameObject.AddComponent<BoxCollider>();

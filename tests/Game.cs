@@ -30,7 +30,8 @@ public static class Game
         foreach (FieldInfo f in statics)
         {
             object now = f.GetValue(null), was = initial[f];
-            if (now is IDictionary d) { d.Clear(); foreach (DictionaryEntry e in (IDictionary)was) d.Add(e.Key, e.Value); }
+            if (was == null) { if (!f.IsInitOnly) f.SetValue(null, null); }
+            else if (now is IDictionary d) { d.Clear(); foreach (DictionaryEntry e in (IDictionary)was) d.Add(e.Key, e.Value); }
             else if (now is IList l) { l.Clear(); foreach (object o in (IList)was) l.Add(o); }
             else if (now is IEnumerable && now.GetType().GetMethod("Clear") != null) now.GetType().GetMethod("Clear").Invoke(now, null);
             else if (!f.IsInitOnly) f.SetValue(null, was);

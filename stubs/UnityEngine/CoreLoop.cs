@@ -90,12 +90,7 @@ namespace UnityEngine
         /// <summary>Carries out the destroys that are due and a scene load that was asked for.</summary>
         public static void Flush()
         {
-            foreach (var d in destroyQueue.ToList())
-            {
-                if (d.Value > Time.time + 1e-5f) continue;
-                destroyQueue.Remove(d);
-                DestroyNow(d.Key);
-            }
+            DestroyDue();
             if (pendingScene == null) return;
             string name = pendingScene;
             pendingScene = null;
@@ -106,6 +101,18 @@ namespace UnityEngine
             try { scenes[name](); } finally { loading--; }
             foreach (GameObject go in objects.Where(o => o.transform.parent == null).ToList()) Refresh(go);
             foreach (MonoBehaviour b in Behaviours().Where(Running)) Call(b, "OnLevelWasLoaded", new object[] { sceneOrder.IndexOf(name) }, false);
+            DestroyDue();
+        }
+
+        /// <summary>An object destroyed while its scene wakes up is gone before its Start.</summary>
+        static void DestroyDue()
+        {
+            foreach (var d in destroyQueue.ToList())
+            {
+                if (d.Value > Time.time + 1e-5f) continue;
+                destroyQueue.Remove(d);
+                DestroyNow(d.Key);
+            }
         }
 
         static List<MonoBehaviour> Behaviours() { return objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList(); }

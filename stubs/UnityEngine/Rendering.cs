@@ -63,8 +63,8 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public string lastState, lastTrigger;
-        public float speed = 1;
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0) { lastState = stateName; }
+        public float speed = 1, normalizedTime;
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0) { lastState = stateName; this.normalizedTime = normalizedTime; }
         public void CrossFade(string stateName, float transitionDuration) { lastState = stateName; }
         public void SetTrigger(string name) { lastTrigger = name; }
     }
