@@ -155,7 +155,6 @@ namespace UnityEngine
             get { return isEnabled; }
             set { if (isEnabled != value) { isEnabled = value; if (owner != null) EngineLoop.Refresh(owner); } }
         }
-        public bool isActiveAndEnabled { get { return isEnabled && owner.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -167,8 +166,6 @@ namespace UnityEngine
         {
             EngineLoop.invokes.Add(new EngineLoop.Invocation { target = this, method = methodName, at = Time.time + time, repeat = repeatRate });
         }
-        public void CancelInvoke() { EngineLoop.invokes.RemoveAll(i => i.target == this); }
-        public void CancelInvoke(string methodName) { EngineLoop.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -178,8 +175,6 @@ namespace UnityEngine
             EngineLoop.Step(co);
             return co;
         }
-        public void StopAllCoroutines() { EngineLoop.coroutines.RemoveAll(c => c.owner == this); }
-        public void StopCoroutine(Coroutine routine) { EngineLoop.coroutines.Remove(routine); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -203,8 +198,6 @@ namespace UnityEngine
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         public Transform Find(string n)
         {
@@ -241,7 +234,6 @@ namespace UnityEngine
             set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
         public Vector3 up { get { return rotation * Vector3.up; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
@@ -255,7 +247,6 @@ namespace UnityEngine
 
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Translate(Vector3 translation) { position += rotation * translation; }
-        public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
     }
 
     public class RectTransform : Transform

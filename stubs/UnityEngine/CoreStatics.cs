@@ -17,7 +17,6 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition;
-        public static bool GetKey(KeyCode key) { return EngineLoop.keys.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return EngineLoop.keys.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return EngineLoop.keys.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return EngineLoop.keys.Contains(KeyCode.Mouse0 + button); }
@@ -26,7 +25,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
     }
 
@@ -85,7 +83,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Set(key, "f:", value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Set(key, "s:", value); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save()
         {
