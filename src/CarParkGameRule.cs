@@ -513,6 +513,7 @@ public class CarParkGameRule : MonoBehaviour
     public void OnNextLevel()
     {
         Debug.Log("CarParkGameRule  OnNextLevel");
+        TimeManager.scale = 1;
 		// With no next level, the game returns to the cover scene; when the next level belongs to
 		// another scene, level selection happens there instead and nowlevel is not advanced.
 		if (Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1) == null)

@@ -216,6 +216,7 @@ public class MyTween : MonoBehaviour
     {
         GameDataEditor.GDEUserDataData data = Main.Sington().GetUserData();
         data.money += 500;
+        if (money == null) return;
         money.text = "+" + 500;
         if (image != null)
         {

@@ -162,9 +162,14 @@ public class LevelTests
     {
         City(level);
         Game.User.nowScene = nowScene;
+        if (level == 1) Game.Run("send ParkArea1 OnTriggerEnter CraneCargo", "wait 5"); // a win stops the clock
         Game.Run("send GameRule " + button, "wait 0.1");
         Assert.Equal(scene, Application.loadedLevelName);
         Assert.Equal(nextLevel, Game.User.nowlevel);
+        Game.Run("load City", "wait 0.5");
+        float time = Game.Get<CarParkGameRule>("GameRule").time;
+        Game.Run("wait 1");
+        Assert.True(Game.Get<CarParkGameRule>("GameRule").time < time); // mend 7: the next level's clock runs
     }
 
     [Fact]

@@ -118,6 +118,7 @@ public class MenuTests
         int money = Game.User.money;
         Game.Run("send MyTT jiangli");
         Assert.Equal(money + 500, Game.User.money);
+        Assert.DoesNotContain("error:", Game.Log); // mend 8
     }
 
     [Fact]
