@@ -1,5 +1,5 @@
 // The start: does Unity's part for the game in src/. It opens Cover, then reads one command a line from standard
-// input (see README): load, send, key, axis, gui, wait, show, quit.
+// input (see README): load, send, key, axis, gui, wait, show [OBJECT], quit.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -43,7 +43,7 @@ public static class Program
                 case "axis": CrossPlatformInputManager.SetAxisValue(words[1], float.Parse(words[2], CultureInfo.InvariantCulture)); break;
                 case "gui": EngineLoop.ClickGui(string.Join(" ", words.Skip(1))); EngineLoop.Run(1, Step); break;
                 case "wait": EngineLoop.Run((int)Math.Ceiling(float.Parse(words[1], CultureInfo.InvariantCulture) / Step - 0.001), Step); break;
-                case "show": Show(); break;
+                case "show": if (words.Length > 1) ShowObject(words[1]); else Show(); break;
                 case "quit": EngineLoop.quitRequested = true; break;
                 default: Console.WriteLine("unknown command: " + words[0]); break;
             }
@@ -68,6 +68,7 @@ public static class Program
             if (c is Slider s) parts.Add("slider " + s.value.ToString("0.00", CultureInfo.InvariantCulture));
             if (c is InputField f) parts.Add("field \"" + f.text + "\"");
         }
+        if (go.transform.localScale == Vector3.zero) parts.Add("scale 0");
         Console.WriteLine(indent + go.name + (parts.Count > 0 ? ": " + string.Join(" ", parts) : ""));
         foreach (Transform child in go.transform) Show(child.gameObject, indent + "  ");
     }
@@ -99,6 +100,12 @@ public static class Program
     {
         GameObject go = FindObject(objectName);
         if (go == null) { Console.WriteLine("no object " + objectName); return; }
+        // As in Unity, triggers and collisions reach an active object through an enabled collider only.
+        if ((method.StartsWith("OnTrigger") || method.StartsWith("OnCollision")) && !(go.activeInHierarchy && go.GetComponents<Collider>().Any(c => c.enabled)))
+        {
+            Console.WriteLine(objectName + " takes no " + method + ": it is hidden or has no enabled collider");
+            return;
+        }
         var found = go.GetComponents<Component>().SelectMany(c => Methods(c.GetType(), method).Select(m => new { c, m }))
             .Where(x => x.m.GetParameters().Length >= args.Length).OrderBy(x => x.m.GetParameters().Length).FirstOrDefault();
         if (found == null) { Console.WriteLine("no method " + method + " on " + objectName); return; }
@@ -123,6 +130,43 @@ public static class Program
         if (type == typeof(GameObject)) return FindObject(value);
         if (typeof(Component).IsAssignableFrom(type)) return FindObject(value)?.GetComponent(type);
         return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>One object, active or not: its transform, then each component with its enabled state and fields.</summary>
+    static void ShowObject(string name)
+    {
+        GameObject go = FindObject(name);
+        if (go == null) { Console.WriteLine("no object " + name); return; }
+        Transform t = go.transform;
+        Console.WriteLine(go.name + (go.activeInHierarchy ? "" : " (inactive)") + ": position " + t.position + ", rotation " + t.eulerAngles + ", scale " + t.localScale);
+        foreach (Component c in go.GetComponents<Component>().Where(c => !(c is Transform)))
+        {
+            Console.WriteLine("  " + c.GetType().Name + (c is Behaviour b ? (b.enabled ? " (enabled)" : " (disabled)") : ""));
+            foreach (string field in Fields(c)) Console.WriteLine("    " + field);
+        }
+    }
+
+    /// <summary>"name = value" for each field, any visibility, of the object's types below the engine's base classes.</summary>
+    static IEnumerable<string> Fields(object o)
+    {
+        for (Type t = o.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(UnityEngine.Object) && t != typeof(object); t = t.BaseType)
+            foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                yield return f.Name.Replace("k__BackingField", "").Trim('<', '>') + " = " + Value(f.GetValue(o), o is Component);
+    }
+
+    /// <summary>An object of the scene prints as its name; an asset (material, texture, ...) as its type and name, with
+    /// its fields when a component holds it; a list as its items; a struct, or a class that a component holds, as its fields.</summary>
+    static string Value(object v, bool withFields)
+    {
+        if (v == null || v is UnityEngine.Object u && u == null) return "null";
+        if (v is GameObject || v is Component) return ((UnityEngine.Object)v).name;
+        if (v is UnityEngine.Object asset) return asset.GetType().Name + " \"" + asset.name + "\"" + (withFields ? " {" + string.Join(", ", Fields(asset)) + "}" : "");
+        if (v is string s) return "\"" + s + "\"";
+        if (v is IEnumerable e) return "[" + string.Join(", ", e.Cast<object>().Select(x => Value(x, withFields))) + "]";
+        if (v is float f) return f.ToString("0.###", CultureInfo.InvariantCulture);
+        if (v is Delegate d) return string.Join(", ", d.GetInvocationList().Select(x => x.Method.Name));
+        if ((withFields || v.GetType().IsValueType) && v.ToString() == v.GetType().ToString()) return "(" + string.Join(", ", Fields(v)) + ")";
+        return System.Convert.ToString(v, CultureInfo.InvariantCulture);
     }
 
     /// <summary>Prints the scene's active objects with their texts, toggles, sliders and fields, and the user.</summary>

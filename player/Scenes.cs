@@ -59,6 +59,8 @@ public static class Scenes
         Cover cover = Add<Cover>("Cover");
         cover.sound = Add<Toggle>("SoundToggle");
         cover.music = Add<Toggle>("MusicToggle");
+        cover.sound.onValueChanged.AddListener(cover.OnSound);
+        cover.music.onValueChanged.AddListener(cover.OnMusic);
         Panel("Cover", null, false);
         Panel("Setting", null, false);
         Add<ExitGame>("ExitGame");
@@ -112,10 +114,16 @@ public static class Scenes
 
         Coins coins = Add<Coins>("Coins");
         coins.text = coins.gameObject.AddComponent<Text>();
-        CtrlChoose choose = Add<CtrlChoose>("CtrlChoose");
-        choose.yess = Enumerable.Range(1, 3).Select(i => Obj("CtrlYes" + i, choose.transform)).ToArray();
+        Picker(null);
         Add<VideoAdHandler>("VideoAdHandler");
         Add<ShowAdOnLoad>("ShowAdOnLoad");
+    }
+
+    /// <summary>The control picker (keyId "vehicle") with a mark for each of the three controls.</summary>
+    static void Picker(Transform parent)
+    {
+        CtrlChoose choose = Add<CtrlChoose>("CtrlChoose", parent);
+        choose.yess = Enumerable.Range(1, 3).Select(i => Obj("CtrlYes" + i, choose.transform)).ToArray();
     }
 
     static ItemListCtrl ItemList(string name, ItemBuyButton.ItemType type)
@@ -160,9 +168,9 @@ public static class Scenes
         return vehicle;
     }
 
-    static BusStop Stop(string name, Vector3 at, int people, bool active)
+    static BusStop Stop(string name, Transform parent, Vector3 at, int people, bool active)
     {
-        BusStop stop = Add<BusStop>(name, null, active);
+        BusStop stop = Add<BusStop>(name, parent, active);
         stop.transform.position = at;
         stop.gameObject.AddComponent<BoxCollider>();
         stop.walkPoints = new[] { Obj(name + "Walk1", stop.transform).transform, Obj(name + "Walk2", stop.transform).transform };
@@ -197,6 +205,7 @@ public static class Scenes
             zone.SetCargo(i == 3 ? Cargo("TruckCargo", null, 2) : null);
         }
         GoodTriger bed = Add<GoodTriger>("TruckBed", truck.transform);
+        bed.gameObject.AddComponent<BoxCollider>();
         bed.goods = Enumerable.Range(1, 3).Select(i => Add<BoxCollider>("Good" + i, truck.transform).gameObject).ToArray();
         CargoZoneInVehicleRandom random = Add<CargoZoneInVehicleRandom>("CargoYard");
         random.gameObject.AddComponent<Rigidbody>();
@@ -213,7 +222,6 @@ public static class Scenes
         VehicleType car = Vehicle("Car", new Vector3(10, 0, 0));
         car.gameObject.AddComponent<VehicleController>();
         Add<BoxCollider>("WaterSurround").gameObject.AddComponent<CityScene>();
-        Stop("BusStop1", new Vector3(20, 0, 0), 2, true);
 
         CarParkGameRule rule = Add<CarParkGameRule>("GameRule");
         rule.player = truck.gameObject;
@@ -230,7 +238,6 @@ public static class Scenes
         rule.cameraList.cullDistances = new[] { 100f, 300f };
         rule.frafficCtrlCenter = Add<TrafficCtrlCenter>("Traffic");
         rule.missionCount = 1;
-        rule.finalPoint = Stop("FinalPoint", new Vector3(40, 0, 0), 0, false).gameObject;
         rule.uiCtrl = UI(rule);
 
         GameObject boatObject = Obj("Boat");
@@ -262,6 +269,7 @@ public static class Scenes
         ui.goodText = Add<Text>("GoodText", t);
         ui.infoText = Panel("ShowInfo", t, false).AddComponent<Text>();
         ui.pause = Panel("Pause", t, false);
+        Picker(ui.pause.transform);
         ui.fail = Panel("Fail", t, false);
         ui.win = Panel("win", t, false);
         ui.starBonue = Add<Text>("StarBonus", ui.win.transform);
@@ -277,24 +285,45 @@ public static class Scenes
         return ui;
     }
 
-    /// <summary>Levels 1 and 2 are cargo missions (load the crane's cargo onto the truck, take the truck's cargo
-    /// off); level 3 is the city's bus route.</summary>
+    /// <summary>Level 1 loads the crane's cargo onto the truck; level 2 takes the truck's cargo off, then sets the
+    /// crane's cargo down on the truck; level 3 is the city's bus route, its stops and final point its own.</summary>
     static GameObject Level(int n)
     {
         GameObject root = new GameObject("Level" + n);
         VehicleType truck = GameObject.Find("CraneTruck").GetComponent<VehicleType>();
-        if (n == 3) return root;
-        CargoAreaMissionNode node = Add<CargoAreaMissionNode>("Mission" + n, root.transform);
+        if (n == 3)
+        {
+            Stop("BusStop1", root.transform, new Vector3(20, 0, 0), 2, true);
+            Stop("FinalPoint", root.transform, new Vector3(40, 0, 0), 0, false);
+            root.AddComponent<Wake>().awake = level => CarParkGameRule.Instance.finalPoint = level.transform.Find("FinalPoint").gameObject;
+            return root;
+        }
+        CargoAreaMissionNode node = Mission(n.ToString(), root.transform, truck, n == 1);
         node.firstNode = true;
+        if (n == 2) node.nextNodes = new MissionNode[] { Mission("2Load", root.transform, truck, true) };
+        return root;
+    }
+
+    /// <summary>A cargo step at a truck zone: unload sets the crane's cargo down there, else the zone's cargo is taken off.</summary>
+    static CargoAreaMissionNode Mission(string name, Transform parent, VehicleType truck, bool unload)
+    {
+        CargoAreaMissionNode node = Add<CargoAreaMissionNode>("Mission" + name, parent);
         node.inVehicleArea = true;
-        node.unloadToCargoArea = n == 1;
+        node.unloadToCargoArea = unload;
         node.targetVehileType = truck;
-        node.parkAre = Add<ParkArea>("ParkArea" + n, node.transform);
+        node.parkAre = Add<ParkArea>("ParkArea" + name, node.transform);
         node.parkAre.center = node.parkAre.transform;
         node.parkAre.gameObject.AddComponent<BoxCollider>();
         ConnectCargoToDisc connect = node.parkAre.gameObject.AddComponent<ConnectCargoToDisc>();
-        if (n == 1) connect.targetCargo = truck.targetCrane.disc.currentCargo;
-        return root;
+        if (unload) connect.targetCargo = truck.targetCrane.disc.currentCargo;
+        return node;
+    }
+
+    /// <summary>Stands in for the scene's reference to what a level prefab brings: hands the live copy on as it wakes.</summary>
+    class Wake : MonoBehaviour
+    {
+        public System.Action<GameObject> awake;
+        void Awake() { awake(gameObject); }
     }
 
     static GameObject MessageBoxPrefab()

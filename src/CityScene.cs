@@ -29,7 +29,7 @@ public class CityScene : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         VehicleType vehicle = other.GetComponentInParent<VehicleType>();
-        if (GetComponent<Collider>().enabled && vehicle != null && vehicle == CarParkGameRule.Instance.currentVehicleType)
+        if (vehicle != null && vehicle == CarParkGameRule.Instance.currentVehicleType)
         {
             NotificationCenter.DefaultCenter.PostNotification(this, "OutSide");
         }

@@ -129,7 +129,7 @@ public class LevelTests
     [Fact]
     public void J24_PauseStopsTheClockResumeHidesItRefusedWithoutControl()
     {
-        CarParkGameRule rule = City();
+        CarParkGameRule rule = City(3);
         Game.Run("send GameRule ShowPause");
         float time = rule.time;
         Game.Run("wait 1");
@@ -210,21 +210,27 @@ public class LevelTests
         Assert.Equal(1900 + (int)(rule.time * 2), Game.User.money);
     }
 
-    [Theory]
-    [InlineData(1, "CraneCargo", "TruckCargo")]
-    [InlineData(2, "TruckCargo", "CraneCargo")]
-    public void J28_CargoMissionLoadsOrEmptiesATruckZoneAndMovesItsLock(int level, string cargo, string wrongCargo)
+    static CargoZoneInVehicle ZoneOf(string mission) { return Game.Object(mission).transform.parent.parent.GetComponent<CargoZoneInVehicle>(); }
+
+    [Fact]
+    public void J28_CargoLevelTakesTheTruckCargoOffThenSetsTheCraneCargoDown_LocksFollow()
     {
-        City(level);
-        CargoZoneInVehicle zone = Game.Object("Mission" + level).transform.parent.parent.GetComponent<CargoZoneInVehicle>();
-        bool load = level == 1;
-        Assert.Equal(load, zone.IsEmpty);
-        Game.Run("send ParkArea" + level + " OnTriggerEnter " + wrongCargo, "wait 0.2");
-        Assert.Equal(load, zone.IsEmpty);
-        Game.Run("send ParkArea" + level + " OnTriggerEnter " + cargo, "wait 0.2");
-        Assert.Equal(!load, zone.IsEmpty);
-        Assert.Equal(load ? Game.Get<Cargocontrol>(cargo) : null, zone.currentCargo);
-        Assert.True(zone.containLocks[0].transform.localRotation == Quaternion.Euler(0, load ? 0 : 90, 0));
+        City(2);
+        CargoZoneInVehicle full = ZoneOf("Mission2");
+        Assert.False(full.IsEmpty);
+        Game.Run("send ParkArea2 OnTriggerEnter CraneCargo", "send ParkArea2Load OnTriggerEnter CraneCargo", "wait 0.2");
+        Assert.False(full.IsEmpty);
+        Game.Run("send ParkArea2 OnTriggerEnter TruckCargo", "wait 0.2");
+        Assert.True(full.IsEmpty);
+        Assert.True(full.containLocks[0].transform.localRotation == Quaternion.Euler(0, 90, 0));
+        Assert.DoesNotContain("CarParkGameRule  MissionComplete", Game.Log);
+        CargoZoneInVehicle empty = ZoneOf("Mission2Load");
+        Assert.True(empty.IsEmpty);
+        Game.Run("send ParkArea2Load OnTriggerEnter TruckCargo", "wait 0.2");
+        Assert.True(empty.IsEmpty);
+        Game.Run("send ParkArea2Load OnTriggerEnter CraneCargo", "wait 0.2");
+        Assert.Same(Game.Get<Cargocontrol>("CraneCargo"), empty.currentCargo);
+        Assert.True(empty.containLocks[0].transform.localRotation == Quaternion.identity);
         Assert.Contains("CarParkGameRule  MissionComplete", Game.Log);
     }
 
@@ -298,12 +304,14 @@ public class LevelTests
     [Fact]
     public void J32_SceneryDancersColorDoorAndLamp()
     {
-        Game.Start("City");
+        Game.Start();
+        Game.User.nowlevel = 3;
+        Game.Run("load City", "wait 0.05");
         Animator dancer = Game.Get<Animator>("BusStop1Person1");
         Assert.Equal("dance", dancer.lastState);
         Assert.NotEqual(dancer.normalizedTime, Game.Get<Animator>("BusStop1Person2").normalizedTime);
         Material door = Game.Get<Renderer>("ColorDoor").material;
-        Game.Run("wait 0.25");
+        Game.Run("wait 0.2");
         Assert.True(door.color.r > 0.4f && door.color.g < 0.1f);
         Game.Run("wait 0.3");
         Assert.True(door.color.g > 0.4f && door.color.r < 0.1f);

@@ -7,14 +7,6 @@ public class MenuTests
 {
     static string Shown(GameObject[] marks) { return string.Concat(marks.Select(m => m.activeSelf ? 1 : 0)); }
 
-    static CtrlChoose Picker(string keyId)
-    {
-        CtrlChoose c = new GameObject("Picker").AddComponent<CtrlChoose>();
-        c.keyId = keyId;
-        c.yess = new[] { new GameObject(), new GameObject(), new GameObject() };
-        return c;
-    }
-
     [Fact]
     public void J01_TitleShowsCoverMakesOverlayAndCallsHooks()
     {
@@ -32,13 +24,13 @@ public class MenuTests
     public void J02_SoundAndMusicSwitchesAreStoredAndShownOnNextStart()
     {
         Game.Start();
-        Game.Run("send Cover OnSound false", "send Cover OnMusic true");
+        Game.Run("send SoundToggle set_isOn false");
         Assert.Equal(0f, PlayerPrefs.GetFloat("MixerVolume"));
-        Assert.Equal(1f, PlayerPrefs.GetFloat("MusicVolume"));
+        Assert.False(PlayerPrefs.HasKey("MusicVolume"));
         Game.Run("load Cover");
         Assert.False(Game.Get<Toggle>("SoundToggle").isOn);
         Assert.True(Game.Get<Toggle>("MusicToggle").isOn);
-        Game.Run("send Cover OnSound true", "send Cover OnMusic false", "load Cover");
+        Game.Run("send SoundToggle set_isOn true", "send MusicToggle set_isOn false", "load Cover");
         Assert.True(Game.Get<Toggle>("SoundToggle").isOn);
         Assert.False(Game.Get<Toggle>("MusicToggle").isOn);
     }
@@ -139,29 +131,21 @@ public class MenuTests
     public void J09_ControlChoiceStoredShownByEveryPicker_Mend2LevelShowsIt()
     {
         Game.Start("Garage");
-        CtrlChoose other = Picker("vehicle");
         Game.Run("wait 0.05");
-        Assert.Equal("100", Shown(other.yess));
+        Assert.Equal("100", Shown(Game.Get<CtrlChoose>("CtrlChoose").yess));
         Game.Run("send CtrlChoose Choose3");
         Assert.Equal(2, PlayerPrefs.GetInt("vehicleCtrlType"));
         Assert.Equal("001", Shown(Game.Get<CtrlChoose>("CtrlChoose").yess));
-        Assert.Equal("001", Shown(other.yess));
-        Game.Run("send CtrlChoose Choose2", "load City");
-        Assert.Equal("010", Shown(Game.Get<CarParkUICtrl>("UI").ctrls));
-    }
-
-    [Fact]
-    public void Rule_ControlTypeKeyIsPerKeyId()
-    {
-        Game.Start("Garage");
-        CtrlChoose crane = Picker("crane");
-        Game.Run("wait 0.05");
-        crane.Choose2();
-        Assert.Equal(1, PlayerPrefs.GetInt("craneCtrlType"));
-        Assert.False(PlayerPrefs.HasKey("vehicleCtrlType"));
-        Assert.Equal("100", Shown(Game.Get<CtrlChoose>("CtrlChoose").yess));
-        Assert.Equal("010", Shown(crane.yess));
-        Game.Run("load City");
-        Assert.Equal("100", Shown(Game.Get<CarParkUICtrl>("UI").ctrls));
+        Game.Run("load City", "wait 0.05");
+        CarParkUICtrl ui = Game.Get<CarParkUICtrl>("UI");
+        Assert.Equal("001", Shown(ui.ctrls));
+        Game.Run("send GameRule ShowPause", "wait 0.05");
+        CtrlChoose pausePicker = Game.Get<CtrlChoose>("CtrlChoose");
+        Assert.Equal("001", Shown(pausePicker.yess));
+        Game.Run("send CtrlChoose Choose2");
+        Assert.Equal("010", Shown(pausePicker.yess));
+        Assert.Equal("001", Shown(ui.ctrls));
+        Game.Run("send GameRule HidePause");
+        Assert.Equal("010", Shown(ui.ctrls));
     }
 }

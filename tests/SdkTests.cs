@@ -158,6 +158,9 @@ public class SdkTests
         Assert.Contains("Application.OpenURL(market://details?id=com.a)", Game.Log);
         Assert.Contains("Application.OpenURL(http://localhost/b)", Game.Log);
         Assert.Equal(2, Count("Application.OpenURL"));
+        Game.Run("send PushListener NotificationReceived \"title=Sale;body=50% off\"");
+        Assert.Contains("OnNotificationReceived fired. notification.fields -> 2", Game.Log);
+        Assert.Contains("notification[\"body\"] -> 50% off", Game.Log);
     }
 
     [Fact]
@@ -197,9 +200,7 @@ public class SdkTests
     public void J42_DemoSceneButtons()
     {
         Game.Start("Demo");
-        Game.Get<InputField>("LevelIndexInput").text = "7";
-        Game.Get<InputField>("LevelInput").text = "3";
-        Game.Run("send DemoScene LevelIndexChange", "send DemoScene TestAnalytics", "send DemoScene SetTimeScaleFreeze",
+        Game.Run("send LevelIndexInput set_text 7", "send LevelInput set_text 3", "send DemoScene LevelIndexChange", "send DemoScene TestAnalytics", "send DemoScene SetTimeScaleFreeze",
             "send DemoScene TriggerComplete", "send DemoScene ShowRateme", "send DemoScene TestNullAdsID",
             "send DemoScene TestEmptyAdsID", "send DemoScene Reload", "wait 0.05");
         Assert.Equal("8", Game.Get<InputField>("LevelIndexInput").text);

@@ -9,21 +9,13 @@ public class NativeNotificationAgent : MonoBehaviour
     /// <summary>Keeps the first object across scenes with an agent on it; later ones are destroyed.</summary>
     public static void RetainGameObject(ref bool instanceFound, GameObject go)
     {
-        bool keep = !instanceFound;
-        NativeGCMAgent.RetainGameObject(ref instanceFound, go);
-        if (keep && go.GetComponent<NativeNotificationAgent>() == null) go.AddComponent<NativeNotificationAgent>();
+        NativeGCMAgent.Retain<NativeNotificationAgent>(ref instanceFound, go);
     }
 
     /// <summary>Raises a clicked notification whose fields are given as "key=value;key=value".</summary>
     public void NotificationClicked(string data)
     {
-        Dictionary<string, string> fields = new Dictionary<string, string>();
-        foreach (string pair in data.Split(';'))
-        {
-            int i = pair.IndexOf('=');
-            if (i > 0) fields[pair.Substring(0, i)] = pair.Substring(i + 1);
-        }
         Debug.Log("[Notification] clicked: " + data);
-        if (OnNotificationClicked != null) OnNotificationClicked(fields);
+        if (OnNotificationClicked != null) OnNotificationClicked(NativeGCMAgent.Fields(data));
     }
 }

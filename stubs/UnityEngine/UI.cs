@@ -25,7 +25,15 @@ namespace UnityEngine.UI
 
     public class Toggle : Behaviour
     {
-        public bool isOn = true;
+        bool m_IsOn = true;
+        public Events.UnityEvent<bool> onValueChanged = new Events.UnityEvent<bool>();
+
+        /// <summary>A change of value, by a click or by code, fires onValueChanged.</summary>
+        public bool isOn
+        {
+            get { return m_IsOn; }
+            set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); }
+        }
     }
 
     public class Slider : Behaviour
@@ -35,7 +43,7 @@ namespace UnityEngine.UI
 
     public class InputField : Behaviour
     {
-        public string text = "";
+        public string text { get; set; } = "";
     }
 }
 
@@ -64,5 +72,14 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) { calls.Add(call); }
         public void RemoveListener(UnityAction call) { calls.Remove(call); }
         public void Invoke() { foreach (UnityAction call in calls.ToArray()) call(); }
+    }
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) { calls.Add(call); }
+        public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in calls.ToArray()) call(arg0); }
     }
 }
