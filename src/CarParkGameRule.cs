@@ -358,6 +358,7 @@ public class CarParkGameRule : MonoBehaviour
 			MyUtils.CallStatic("xhshoubanner");
 		}));
 			notIngame=false;
+			iswin = true;
 			TimeManager.scale = 0.5f;
         MasterAudio.StopAllPlaylists();
         MasterAudio.PlaySound("完成任务");

@@ -64,9 +64,9 @@ public class CargoZoneInVehicle : MonoBehaviour {
                 tryGetZoneList.Add(truckCargoZoneList[i]);
             }
         }
-        // A picked zone is moved to the end. With more than one match, dropping the last one keeps
-        // the previous pick out of this draw.
-        if (tryGetZoneList.Count > 1)
+        // A picked zone is moved to the end. With the list kept and more than one match, dropping
+        // the last one keeps the previous pick out of this draw.
+        if (!initList && tryGetZoneList.Count > 1)
         {
             tryGetZoneList.RemoveAt(tryGetZoneList.Count - 1);
         }

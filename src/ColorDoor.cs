@@ -4,12 +4,13 @@ using DG.Tweening;
 public class ColorDoor : MonoBehaviour {
 
     Material mat;
+    Sequence changeColorSequence;
 	// Use this for initialization
 	void Start ()
 	{
         mat = GetComponent<Renderer>().material;
 
-        Sequence changeColorSequence = DOTween.Sequence();
+        changeColorSequence = DOTween.Sequence();
         // Cycles half-bright red, green and yellow, 0.3 s each, endlessly; the material is the
         // renderer's instance, so only this door changes.
         changeColorSequence.Append(mat.DOColor(Color.red*0.5f, 0.3f))
@@ -19,4 +20,9 @@ public class ColorDoor : MonoBehaviour {
             .SetEase(Ease.Linear);
 	
 	}
+
+    void OnDestroy()
+    {
+        if (changeColorSequence != null) changeColorSequence.Kill();
+    }
 }

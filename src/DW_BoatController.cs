@@ -157,12 +157,15 @@ public class DW_BoatController : MonoBehaviour
 				{
 					MovementSpeed -= motodir * moveAddSpeed * 0.2f * Time.deltaTime;
 				}
+				if (motosound != null)
+				{
 				if (motosound.pitch < maxPitch)
 				{ motosound.pitch += addPitchSpeed * Time.deltaTime; }
 				else
 				{ motosound.pitch -= addPitchSpeed * 0.2f * Time.deltaTime; }
 
 				motosound.volume = Mathf.MoveTowards(motosound.volume, soundVolumnConfigure.x, soundVolumnConfigure.z * Time.deltaTime);
+				}
 			}
 			if (motodir < 0)
 			{
@@ -178,10 +181,13 @@ public class DW_BoatController : MonoBehaviour
 				{
 					MovementSpeed -= motodir * moveAddSpeed * 0.2f * Time.deltaTime;
 				}
+				if (motosound != null)
+				{
 				if (motosound.pitch > lowPitch)
 				{ motosound.pitch -= addPitchSpeed * Time.deltaTime; }
 				else { motosound.pitch = lowPitch; }
 				motosound.volume = Mathf.MoveTowards(motosound.volume, soundVolumnConfigure.y, soundVolumnConfigure.z * Time.deltaTime);
+				}
 			}
 		}
 		else
@@ -199,10 +205,13 @@ public class DW_BoatController : MonoBehaviour
 			else
 			{ brakeAdvance = normalBrakeTorqueMotorScale; }
 			MovementSpeed = Mathf.MoveTowards(MovementSpeed, 0, moveAddSpeed * Time.deltaTime * brakeAdvance);
+			if (motosound != null)
+			{
 			motosound.pitch = Mathf.MoveTowards(motosound.pitch, 0, addPitchSpeed * Time.deltaTime * brakeAdvance);
 
 			motosound.volume =
 				Mathf.MoveTowards(motosound.volume, 0, soundVolumnConfigure.z * Time.deltaTime * brakeAdvance);
+			}
 		}
 
 		// Thrust is applied only while the hull sits below the height limit, that is, in the

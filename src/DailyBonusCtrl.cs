@@ -25,21 +25,21 @@ public class DailyBonusCtrl : MonoBehaviour {
 		
 		int ds = PlayerPrefs.GetInt("DailyBouns",-1);
 		int nowDay = PlayerPrefs.GetInt("NowDay",0);
-		if(System.DateTime.Now.DayOfYear != nowDay ){
+		if(Today() != nowDay ){
 			if(ds ==days -1){
 				ds = -1;
 				PlayerPrefs.SetInt("DailyBouns",-1);
 			}
-			if(System.DateTime.Now.DayOfYear - nowDay == 1){
+			if(Today() - nowDay == 1){
 				
-				PlayerPrefs.SetInt("NowDay",System.DateTime.Now.DayOfYear);
+				PlayerPrefs.SetInt("NowDay",Today());
 				ds = ds+1;
 				PlayerPrefs.SetInt("DailyBouns",ds);
 			}else{
 				
 				ds = 0;
 				PlayerPrefs.SetInt("DailyBouns",ds);
-				PlayerPrefs.SetInt("NowDay",System.DateTime.Now.DayOfYear);
+				PlayerPrefs.SetInt("NowDay",Today());
 			}
 			for(int i = 0;i<list.Length;i++){
 				if(i<ds){
@@ -62,6 +62,11 @@ public class DailyBonusCtrl : MonoBehaviour {
 		}
 	}
 	
+	// Days since 1 January of year 1, so a streak runs on across the new year.
+	static int Today(){
+		return (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerDay);
+	}
+	
 	private void ShowCloseButton(){
 		closeButton.SetActive(true);
 	}
@@ -69,7 +74,7 @@ public class DailyBonusCtrl : MonoBehaviour {
 	public static bool IsGot(){
 		int ds = PlayerPrefs.GetInt("DailyBouns",-1);
 		int nowDay = PlayerPrefs.GetInt("NowDay",0);
-		if(System.DateTime.Now.DayOfYear != nowDay ){
+		if(Today() != nowDay ){
 			
 		return false;
 		

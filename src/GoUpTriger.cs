@@ -66,14 +66,17 @@ public class GoUpTriger : MonoBehaviour {
 	}
 
 
+	int peopleCount;
+
 	void OnTriggerEnter(Collider other) 
 	{
+		peopleCount++;
 		havePeople = true;
 
 	}
 
 	void OnTriggerExit(Collider other) 
 	{
-		havePeople = false;
+		havePeople = --peopleCount > 0;
 	}
 }

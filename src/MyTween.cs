@@ -207,7 +207,7 @@ public class MyTween : MonoBehaviour
     public Image image; //图片
     public Image hasImage;//图片领取
     public Animator showAnimator;
-    private AudioSource getCoinsAudio;
+    public AudioSource getCoinsAudio;
     public int coins;
     public Text money;
 

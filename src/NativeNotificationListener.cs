@@ -32,8 +32,9 @@ public class NativeNotificationListener : MonoBehaviour {
 
     void OnNotificationClicked(Dictionary<string, string> notification)
     {
-        // Indexing throws KeyNotFoundException when "action" is absent. "actioninfo" must be
-        // present for both actions, and any other action is ignored.
+        // A notification without "action" opens nothing. "actioninfo" must be present for both
+        // actions, and any other action is ignored.
+        if (!notification.ContainsKey("action")) return;
         if (notification["action"] == "opengame")
         {
             Application.OpenURL("market://details?id=" + notification["actioninfo"]);

@@ -62,6 +62,7 @@ public class houseadnew : ZallalinComponent {
 		yield return www;
 
 		string[] s1 = www.text.Split (new string[]{ "-vg-" }, System.StringSplitOptions.None);
+		if (www.error != null || s1.Length < 3) yield break;
 		bannerurl = s1 [1].ToString ();
 		
 		www = new WWW (s1 [2].ToString ());
@@ -83,6 +84,7 @@ public class houseadnew : ZallalinComponent {
 	
 	private IEnumerator makeclick ()
 	{
+		if (bannerurl == "") yield break;
 		WWW www = new WWW (bannerurl+"&givelink=1");
 		yield return www;
 		Application.OpenURL (www.text);

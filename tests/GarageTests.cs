@@ -7,7 +7,7 @@ using Xunit;
 
 public class GarageTests
 {
-    static int Today { get { return DateTime.Now.DayOfYear; } }
+    static int Today { get { return (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay); } }
 
     static Garage Open(int money = 1000, string pref = null, int value = 0)
     {

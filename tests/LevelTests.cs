@@ -69,6 +69,7 @@ public class LevelTests
     [InlineData(70, 1, 2, 100)]
     [InlineData(100, 3, 3, 0)]
     [InlineData(20, 0, 0, 0)]
+    [InlineData(0.5f, 0, 0, 0)]
     public void WinStarsByTimeLeftBonusOnlyBeyondTheBestAndTimeBonus(float time, int best, int stars, int starBonus)
     {
         CarParkGameRule rule = City();
@@ -76,6 +77,7 @@ public class LevelTests
         rule.time = time;
         Game.Run("send ParkArea1 OnTriggerEnter CraneCargo", "wait 5");
         int timeBonus = (int)(rule.time * 2);
+        Assert.False(On("FailPanel")); // the clock stops at the win, so it cannot time out before the summary
         Assert.Equal(stars, new[] { 1, 2, 3 }.Count(i => On("Star" + i + "Panel")));
         Assert.Equal(starBonus + "", Text("StarBonus"));
         Assert.Equal(timeBonus + "", Text("TimeBonus"));
@@ -243,7 +245,7 @@ public class LevelTests
         Assert.NotEqual(first, picks[0]);
         Assert.Equal(new[] { picks[0], first, picks[0] }, picks);
         Assert.Equal("Zone3", CargoZoneInVehicle.GetTargetTruckCargoZone(Truck, false, false).name);
-        Assert.Equal("Zone1", CargoZoneInVehicle.GetTargetTruckCargoZone(Truck, true).name);
+        Assert.Equal(2, Enumerable.Range(0, 20).Select(i => CargoZoneInVehicle.GetTargetTruckCargoZone(Truck, true).name).Distinct().Count());
         Assert.Null(CargoZoneInVehicle.GetTargetTruckCargoZone(Game.Get<VehicleType>("Car"), true, false));
     }
 
@@ -299,6 +301,9 @@ public class LevelTests
         boat.transform.rotation = Quaternion.Euler(60, 0, 0);
         Game.Run("wait 0.05");
         Assert.True(Vector3.Angle(boat.transform.up, Vector3.up) < 45);
+        boat.motosound = null; // a boat without engine sound still runs
+        Game.Run("axis Vertical 1", "wait 0.5", "axis Vertical 0", "wait 0.5");
+        Assert.DoesNotContain("Error:", Game.Log);
     }
 
     [Fact]
