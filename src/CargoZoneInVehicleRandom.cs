@@ -37,7 +37,7 @@ public class CargoZoneInVehicleRandom : MonoBehaviour {
         for (int i = 0; i < zoneTargetList.Count; i++)
         {
             // Each remaining zone gets a new prefab instance, which is parented into it.
-            Cargocontrol cargo = GameObject.Instantiate(cargoPrefab) as Cargocontrol;
+            Cargocontrol cargo = GameObject.Instantiate(cargoPrefab);
             zoneTargetList[i].SetCargo(cargo);
         }
         return zoneTargetList;

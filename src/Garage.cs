@@ -325,9 +325,7 @@ public class Garage : ZallalinComponent {
         {
 
 
-			GameDataEditor.GDEUserDataData tempUserData = Main.Sington().GetUserData() as GameDataEditor.GDEUserDataData;
-
-			tempUserData.money -= cars[nowCar].upDateMoney;
+			Main.Sington().GetUserData().money -= cars[nowCar].upDateMoney;
 
 
 
@@ -356,9 +354,7 @@ public class Garage : ZallalinComponent {
     {
         if (Main.Sington().GetUserData().money >= cars[nowCar].money)
         {
-			GameDataEditor.GDEUserDataData tempUserData = Main.Sington().GetUserData() as GameDataEditor.GDEUserDataData;
-
-			tempUserData.money -= cars[nowCar].money;
+			Main.Sington().GetUserData().money -= cars[nowCar].money;
 
             cars[nowCar].isunlcok = true;
 
@@ -369,9 +365,7 @@ public class Garage : ZallalinComponent {
         else
         {
       
-			string goshop = "金钱不足";
-
-			InfoWindowsCtrl.AddInfo(this.gameObject, goshop, "GoShop");
+			InfoWindowsCtrl.AddInfo(this.gameObject, "金钱不足", "GoShop");
 
         }
     }

@@ -145,9 +145,7 @@ public class ItemBuyButton : MonoBehaviour {
         {
             Debug.Log("ItemBuyButton BuyYes OK");
 
-			GameDataEditor.GDEUserDataData tempUserData = Main.Sington().GetUserData() as GameDataEditor.GDEUserDataData;
-
-			tempUserData.money -= data.money;
+			Main.Sington().GetUserData().money -= data.money;
 
             data.isunlcok = true;
 
@@ -162,9 +160,7 @@ public class ItemBuyButton : MonoBehaviour {
         }
         else
         {
-			string goshop = "金钱不足！";
-
-			InfoWindowsCtrl.AddInfo(this.gameObject, goshop, "GoShop" , false , "OnClick");
+			InfoWindowsCtrl.AddInfo(this.gameObject, "金钱不足！", "GoShop" , false , "OnClick");
 
         }
     }

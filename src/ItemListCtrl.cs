@@ -37,7 +37,7 @@ public class ItemListCtrl : MonoBehaviour {
 		for(int i = 0; i < datas.Count; i++)
 		{
 
-			GameObject temp = GameObject.Instantiate(copyobj) as GameObject;
+			GameObject temp = GameObject.Instantiate(copyobj);
 			// Scale is reset after parenting because SetParent keeps world scale, which would
 			// otherwise resize the cell under a scaled canvas.
 			temp.transform.SetParent(plane);

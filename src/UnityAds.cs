@@ -141,7 +141,7 @@ public class VideoAdHandler : MonoBehaviour
         // Only the latest callback is kept, so an earlier pending one never runs.
         callBack = cb;
         UnityAdsHelper.ShowAd(ZallalinSDK.rewardUnityVideoZoneId(), OnVideoCompleted);
-        (FindObjectOfType(typeof(ShowAdOnLoad)) as ShowAdOnLoad).zoneID = ZallalinSDK.defaultUnityVideoZoneId();
+        FindObjectOfType<ShowAdOnLoad>().zoneID = ZallalinSDK.defaultUnityVideoZoneId();
     }
 
     void OnVideoCompleted()

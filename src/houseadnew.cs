@@ -63,9 +63,9 @@ public class houseadnew : ZallalinComponent {
 
 		string[] s1 = www.text.Split (new string[]{ "-vg-" }, System.StringSplitOptions.None);
 		if (www.error != null || s1.Length < 3) yield break;
-		bannerurl = s1 [1].ToString ();
+		bannerurl = s1 [1];
 		
-		www = new WWW (s1 [2].ToString ());
+		www = new WWW (s1 [2]);
 		bannerimg = new Texture2D (300, 250, TextureFormat.RGB24, false);
 		yield return www;
 		

@@ -36,7 +36,6 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
-        public static Object FindObjectOfType(Type type) { return EngineLoop.Find(type, false).FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return EngineLoop.Find(typeof(T), false).Cast<T>().ToArray(); }
 
         public static Object Instantiate(Object original)
