@@ -43,8 +43,8 @@ public class DancePeople : MonoBehaviour {
 		// The character's position is taken in the last point's local space. A positive x starts
 		// it at the second-to-last point; otherwise it jumps to the first point and starts at
 		// nowPoint's current value.
-		Vector3 temp = walkPoints [walkPoints.Length - 1].InverseTransformPoint (transform.position);
-		if (temp.x > 0) {
+		Vector3 localPosition = walkPoints [walkPoints.Length - 1].InverseTransformPoint (transform.position);
+		if (localPosition.x > 0) {
 
 			nowPoint = walkPoints.Length - 2;
 

@@ -53,25 +53,25 @@ public class Garage : ZallalinComponent {
 
         // Cars appear in the order the Car keys come back; nowCar indexes both cars and carShows,
         // so the two lists must stay in step.
-        List<string> temp = Main.Sington().GetKeysBySchema("Car");
+        List<string> carKeys = Main.Sington().GetKeysBySchema("Car");
 
-        for(int i = 0; i < temp.Count;i++)
+        for(int i = 0; i < carKeys.Count;i++)
         {
-            GameDataEditor.GDECarData tempData;
+            GameDataEditor.GDECarData carData;
 
-            GameDataEditor.GDEDataManager.DataDictionary.TryGetCustom<string, object, GameDataEditor.GDECarData>(temp[i], out tempData);
+            GameDataEditor.GDEDataManager.DataDictionary.TryGetCustom<string, object, GameDataEditor.GDECarData>(carKeys[i], out carData);
 
-            cars.Add(tempData);
+            cars.Add(carData);
         }
 
         for(int i = 0; i < cars.Count;i++)
         {
 
-            GameObject temppcal = (GameObject)GameObject.Instantiate(Resources.Load("ShowBus/" + cars[i].toshow));
+            GameObject carShow = (GameObject)GameObject.Instantiate(Resources.Load("ShowBus/" + cars[i].toshow));
 
-            temppcal.transform.SetParent(busSpace,false);
+            carShow.transform.SetParent(busSpace,false);
 
-            carShows.Add(temppcal);
+            carShows.Add(carShow);
 
             // Opens on the player's current car; if nothing matches, nowCar stays 0.
             if(cars[i].Key == Main.Sington().GetUserData().nowcar)
@@ -375,8 +375,8 @@ public class Garage : ZallalinComponent {
     /// </summary>
     void GoShop()
     {
-		UnityEngine.AndroidJavaObject currentActivity3 = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
-		currentActivity3.Call("runOnUiThread", new UnityEngine.AndroidJavaRunnable(() =>
+		UnityEngine.AndroidJavaObject currentActivity = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
+		currentActivity.Call("runOnUiThread", new UnityEngine.AndroidJavaRunnable(() =>
 			{
 				new UnityEngine.AndroidJavaObject("com.renrovan.cjrxfcapk.nearme.gamecenter.MyUtils").CallStatic("adkaiguankongzhi" , 7);
 			}));
@@ -388,8 +388,8 @@ public class Garage : ZallalinComponent {
     public void OnLeft()
     {
 
-        UnityEngine.AndroidJavaObject currentActivity3 = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
-        currentActivity3.Call("runOnUiThread", new UnityEngine.AndroidJavaRunnable(() =>
+        UnityEngine.AndroidJavaObject currentActivity = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
+        currentActivity.Call("runOnUiThread", new UnityEngine.AndroidJavaRunnable(() =>
             {
                 new UnityEngine.AndroidJavaObject("com.renrovan.cjrxfcapk.nearme.gamecenter.MyUtils").CallStatic("adkaiguankongzhi" , 4);
             }));
@@ -415,8 +415,8 @@ public class Garage : ZallalinComponent {
     public void OnRight()
     {
 
-        UnityEngine.AndroidJavaObject currentActivity3 = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
-        currentActivity3.Call("runOnUiThread", new UnityEngine.AndroidJavaRunnable(() =>
+        UnityEngine.AndroidJavaObject currentActivity = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
+        currentActivity.Call("runOnUiThread", new UnityEngine.AndroidJavaRunnable(() =>
             {
                 new UnityEngine.AndroidJavaObject("com.renrovan.cjrxfcapk.nearme.gamecenter.MyUtils").CallStatic("adkaiguankongzhi" , 4);
             }));

@@ -168,8 +168,8 @@ public class ItemBuyButton : MonoBehaviour {
 
     void GoShop()
     {
-		UnityEngine.AndroidJavaObject currentActivity3 = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
-		currentActivity3.Call("runOnUiThread", new UnityEngine.AndroidJavaRunnable(() =>
+		UnityEngine.AndroidJavaObject currentActivity = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
+		currentActivity.Call("runOnUiThread", new UnityEngine.AndroidJavaRunnable(() =>
 			{
 				new UnityEngine.AndroidJavaObject("com.renrovan.cjrxfcapk.nearme.gamecenter.MyUtils").CallStatic("adkaiguankongzhi" , 7);
 			}));
@@ -181,21 +181,21 @@ public class ItemBuyButton : MonoBehaviour {
     void SetLock()
     {
 
-        // Locked items are drawn at half brightness with full alpha; for wheels and rails, temp is
-        // overwritten but never put on paintColor.
-        Color temp = data.paintcolor * 0.5f;
+        // Locked items are drawn at half brightness with full alpha; for wheels and rails, dimColor
+        // is overwritten but never put on paintColor.
+        Color dimColor = data.paintcolor * 0.5f;
 
         if (type == ItemType.paint)
         {
-            temp.a = 1;
-            paintColor.color = temp;
+            dimColor.a = 1;
+            paintColor.color = dimColor;
 
         }
 
         if (type == ItemType.wheel)
         {
-            temp = Color.white * 0.5f;
-            temp.a = 1;
+            dimColor = Color.white * 0.5f;
+            dimColor.a = 1;
             paintColor.sprite = Resources.Load<Sprite>("Icon/" + data.icon);
 
             paintColor.SetNativeSize();
@@ -204,17 +204,17 @@ public class ItemBuyButton : MonoBehaviour {
 
         if (type == ItemType.board)
         {
-            temp = Color.white * 0.5f;
-            temp.a = 1;
+            dimColor = Color.white * 0.5f;
+            dimColor.a = 1;
 
             paintColor.SetNativeSize();
 
         }
 
         // The button dims the same way whatever the item type.
-        temp = Color.white * 0.5f;
-        temp.a = 1;
-        button.color = temp;
+        dimColor = Color.white * 0.5f;
+        dimColor.a = 1;
+        button.color = dimColor;
 
         carlock.gameObject.SetActive(true);
 

@@ -37,15 +37,15 @@ public class ItemListCtrl : MonoBehaviour {
 		for(int i = 0; i < datas.Count; i++)
 		{
 
-			GameObject temp = GameObject.Instantiate(copyobj);
+			GameObject cell = GameObject.Instantiate(copyobj);
 			// Scale is reset after parenting because SetParent keeps world scale, which would
 			// otherwise resize the cell under a scaled canvas.
-			temp.transform.SetParent(plane);
-			temp.transform.localScale = Vector3.one;
-			temp.SetActive(true);
-			temp.GetComponent<ItemBuyButton>().LoadData(datas[i]);
+			cell.transform.SetParent(plane);
+			cell.transform.localScale = Vector3.one;
+			cell.SetActive(true);
+			cell.GetComponent<ItemBuyButton>().LoadData(datas[i]);
 
-			list.Add(temp);
+			list.Add(cell);
 		}
 
 	}

@@ -44,13 +44,13 @@ public class MyTween : MonoBehaviour
     {
         if (is_show_sound)
         {
-            GUIStyle bb = new GUIStyle();
-            bb.alignment = TextAnchor.MiddleCenter;
-            bb.fontSize = 30;
-            bb.normal.textColor = Color.white;
-            bb.normal.background = (Texture2D)tex_exit;      //add the expected image
+            GUIStyle style = new GUIStyle();
+            style.alignment = TextAnchor.MiddleCenter;
+            style.fontSize = 30;
+            style.normal.textColor = Color.white;
+            style.normal.background = (Texture2D)tex_exit;      //add the expected image
 
-            if (GUI.Button(rect_exit, "更多\r\n精彩", bb))
+            if (GUI.Button(rect_exit, "更多\r\n精彩", style))
             {
                 Debug.Log("转到opposdk");
                 // Each click creates a new Java object and calls a static method on the native
@@ -63,13 +63,13 @@ public class MyTween : MonoBehaviour
        
         if (is_show_sound)
         {
-            GUIStyle bb = new GUIStyle();
-            bb.alignment = TextAnchor.MiddleCenter;
-            bb.fontSize = 30;
-            bb.normal.textColor = Color.white;
-            bb.normal.background = (Texture2D)tex_exit;      //add the expected image
+            GUIStyle style = new GUIStyle();
+            style.alignment = TextAnchor.MiddleCenter;
+            style.fontSize = 30;
+            style.normal.textColor = Color.white;
+            style.normal.background = (Texture2D)tex_exit;      //add the expected image
 
-            if (GUI.Button(rect_exit_y, "隐私\r\n政策", bb))
+            if (GUI.Button(rect_exit_y, "隐私\r\n政策", style))
             {
                 Debug.Log("转到opposdk");
                 AndroidJavaObject javaObject = new AndroidJavaObject("com.renrovan.cjrxfcapk.nearme.gamecenter.MyUtils");
@@ -79,12 +79,12 @@ public class MyTween : MonoBehaviour
         
         if (is_show_sound_kf)
         {
-            GUIStyle bb = new GUIStyle();
-            bb.alignment = TextAnchor.MiddleCenter;
-            bb.fontSize = 30;
-            bb.normal.textColor = Color.white;
+            GUIStyle style = new GUIStyle();
+            style.alignment = TextAnchor.MiddleCenter;
+            style.fontSize = 30;
+            style.normal.textColor = Color.white;
            
-            GUI.Label(rect_exit_kf, "客服邮箱：support@studio.example", bb);
+            GUI.Label(rect_exit_kf, "客服邮箱：support@studio.example", style);
         }
     }
 

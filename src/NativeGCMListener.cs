@@ -88,8 +88,8 @@ public class NativeGCMListener : MonoBehaviour
     IEnumerator savecodenow(string code)
     {
         // The values are concatenated into the query string without URL escaping.
-        WWW vr = new WWW(vg_interstitial.houseadslink + "/androidpush.php?savedevicecode=" + code + "&bid=" + vg_interstitial.GBundleId + "&deviceid=" + SystemInfo.deviceUniqueIdentifier);
-        yield return vr;
+        WWW www = new WWW(vg_interstitial.houseadslink + "/androidpush.php?savedevicecode=" + code + "&bid=" + vg_interstitial.GBundleId + "&deviceid=" + SystemInfo.deviceUniqueIdentifier);
+        yield return www;
     }
 
     void OnFailedToRegisterDevice(string err)

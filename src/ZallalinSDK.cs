@@ -351,8 +351,8 @@ public class ZallalinSDK : MonoBehaviour {
     }
 	public void FreashZallalinComponents(){
 		ZallalinComponent[] components = GameObject.FindObjectsOfType<ZallalinComponent> ();
-		foreach (ZallalinComponent tmp in components) {
-			tmp.FreashData();
+		foreach (ZallalinComponent component in components) {
+			component.FreashData();
 		}
 	}
 

@@ -61,11 +61,11 @@ public class houseadnew : ZallalinComponent {
 		WWW www = new WWW ("http://"+serverip+"/md.request.php?s="+bannerid+"&o=823152daa9ed71f2&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 		yield return www;
 
-		string[] s1 = www.text.Split (new string[]{ "-vg-" }, System.StringSplitOptions.None);
-		if (www.error != null || s1.Length < 3) yield break;
-		bannerurl = s1 [1];
+		string[] parts = www.text.Split (new string[]{ "-vg-" }, System.StringSplitOptions.None);
+		if (www.error != null || parts.Length < 3) yield break;
+		bannerurl = parts [1];
 		
-		www = new WWW (s1 [2]);
+		www = new WWW (parts [2]);
 		bannerimg = new Texture2D (300, 250, TextureFormat.RGB24, false);
 		yield return www;
 		
