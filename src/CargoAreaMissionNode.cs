@@ -100,6 +100,6 @@ public class CargoAreaMissionNode : MissionNode {
             // clears the zone.
             this.targetCargoZone.SetCargo(!this.unloadToCargoArea? null:this.connectCargo.targetCargo);
         }
-        base.StartNextNodes();
+        this.StartNextNodes();
     }
 }

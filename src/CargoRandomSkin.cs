@@ -20,8 +20,8 @@ public class CargoRandomSkin : MonoBehaviour {
     /// </summary>
     public void Reset()
     {
-        this.targetCargoMeshFilter = base.gameObject.GetComponent <MeshFilter>();
-        this.targetCargoRenderer = base.gameObject.GetComponent<MeshRenderer>();
+        this.targetCargoMeshFilter = this.gameObject.GetComponent <MeshFilter>();
+        this.targetCargoRenderer = this.gameObject.GetComponent<MeshRenderer>();
     }
     void Start () {
         RandomCargoSkin();

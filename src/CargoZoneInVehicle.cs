@@ -79,8 +79,8 @@ public class CargoZoneInVehicle : MonoBehaviour {
         return zone;
     }
     void Start () {
-        this.parentRigid = base.transform.GetComponentInParent<Rigidbody>();
-        this.fouJoint = base.gameObject.GetComponentInParent<Joint>();
+        this.parentRigid = this.transform.GetComponentInParent<Rigidbody>();
+        this.fouJoint = this.gameObject.GetComponentInParent<Joint>();
     }
 
     void Update() {
