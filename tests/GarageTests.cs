@@ -23,7 +23,7 @@ public class GarageTests
     static string Text(string name) { return Game.Get<Text>(name).text; }
 
     [Fact]
-    public void J10_BrowseCarsStopsAtTheEndsAndShowsEachPage()
+    public void BrowseCarsStopsAtTheEndsAndShowsEachPage()
     {
         Game.Start();
         Game.User.nowcar = "Car2";
@@ -58,7 +58,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J11_BuyCarWithCoinsUnlocksIt()
+    public void BuyCarWithCoinsUnlocksIt()
     {
         Garage g = Open();
         Game.Run("send Garage OnRight", "send Garage BuyCar", "send MessageBox OnButtonClick YesButton");
@@ -69,7 +69,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J12_UpgradeRaisesOneLevelAndHidesTheButtonAtLevel5()
+    public void UpgradeRaisesOneLevelAndHidesTheButtonAtLevel5()
     {
         Garage g = Open(1000, "Car1_nowLevel", 3);
         Game.Run("send Garage OnClickUpdate", "send MessageBox OnButtonClick YesButton");
@@ -84,7 +84,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J13_FullUpgradeByVideo()
+    public void FullUpgradeByVideo()
     {
         Garage g = Open();
         Game.Run("send Garage OnFullUpdate");
@@ -95,7 +95,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J14_RealMoneyUnpaidDoesNothingPaidUnlocksThenFullyUpgrades()
+    public void RealMoneyUnpaidDoesNothingPaidUnlocksThenFullyUpgrades()
     {
         Garage g = Open();
         Game.Run("send Garage OnRight", "send Garage OnRealMoneyBuy");
@@ -113,7 +113,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J15_TabsShowTheirPanelsOnly()
+    public void TabsShowTheirPanelsOnly()
     {
         Open();
         string[] all = { "UpgradeBoard", "PaintBanner", "WheelBanner", "UpgradePanel", "PaintButton", "WheelButton" };
@@ -126,7 +126,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J16_ItemCellsApplyOwnedBuyWithCoinsOrUnlockByVideo()
+    public void ItemCellsApplyOwnedBuyWithCoinsOrUnlockByVideo()
     {
         Garage g = Open();
         Game.Run("send PaintsCell#2 OnClick");
@@ -146,7 +146,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J17_PlayStoresTheCarAndGoesToLevelSelect()
+    public void PlayStoresTheCarAndGoesToLevelSelect()
     {
         Open();
         Game.Run("send Garage OnRight", "send Garage Play", "wait 2.5");
@@ -156,7 +156,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J18_DailyBonusPaysDayOneThenCloses()
+    public void DailyBonusPaysDayOneThenCloses()
     {
         Game.Start("Garage");
         GameObject daily = Game.Object("DailyBonus");

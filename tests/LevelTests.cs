@@ -18,7 +18,7 @@ public class LevelTests
     static VehicleType Truck { get { return Game.Get<VehicleType>("CraneTruck"); } }
 
     [Fact]
-    public void J19_StartLoadsLevelTimeMusicLabelsAndControls()
+    public void StartLoadsLevelTimeMusicLabelsAndControls()
     {
         Game.Start("City");
         Game.Run("wait 1");
@@ -26,7 +26,7 @@ public class LevelTests
         Assert.Equal("01:58", Text("TimeText"));
         Assert.Equal("01:30", Text("BestTimeText"));
         Assert.Contains("start playlist InGame", Game.Log);
-        Assert.NotNull(GameObject.Find("MyTT")); // mend 1: the level's Update makes the overlay
+        Assert.NotNull(GameObject.Find("MyTT")); // the level's Update makes the overlay
         Assert.True(On("Ctrl1"));
         Game.Run("load Garage", "send CtrlChoose Choose3", "load City");
         Assert.True(On("Ctrl3") && !On("Ctrl1"));
@@ -52,7 +52,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J20_WinPaysUnlocksNextLevelAndShowsTheButtons()
+    public void WinPaysUnlocksNextLevelAndShowsTheButtons()
     {
         CarParkGameRule rule = City();
         Game.Run("send ParkArea1 OnTriggerEnter CraneCargo", "wait 5");
@@ -86,7 +86,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J21_TimeRunningOutFails()
+    public void TimeRunningOutFails()
     {
         City().time = 0.5f;
         Game.Run("wait 2");
@@ -98,7 +98,7 @@ public class LevelTests
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void J22_AllCargoLostFailsUnlessAGoodComesBackWithinTheSecond(bool comesBack)
+    public void AllCargoLostFailsUnlessAGoodComesBackWithinTheSecond(bool comesBack)
     {
         CarParkGameRule rule = City();
         Game.Run("send TruckBed OnTriggerExit Car", "send TruckBed OnTriggerExit Good1", "send TruckBed OnTriggerExit Good2",
@@ -113,7 +113,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J23_CrashIntoTheWaterFailsButNotUnderCraneControl()
+    public void CrashIntoTheWaterFailsButNotUnderCraneControl()
     {
         CarParkGameRule rule = City();
         Game.Run("send GameRule ChangeVehicle CraneTruck true 0", "send WaterSurround OnTriggerEnter CraneTruck");
@@ -129,7 +129,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J24_PauseStopsTheClockResumeHidesItRefusedWithoutControl()
+    public void PauseStopsTheClockResumeHidesItRefusedWithoutControl()
     {
         CarParkGameRule rule = City(3);
         Game.Run("send GameRule ShowPause");
@@ -160,7 +160,7 @@ public class LevelTests
     [InlineData(1, "OnNextLevel", "City", "Garage", 2)]
     [InlineData(1, "OnNextLevel", "Harbour", "SceneSelect", 1)]
     [InlineData(3, "OnNextLevel", "City", "Cover", 3)]
-    public void J25_MenuLevelSelectRetryNextLevel(int level, string button, string nowScene, string scene, int nextLevel)
+    public void MenuLevelSelectRetryNextLevel(int level, string button, string nowScene, string scene, int nextLevel)
     {
         City(level);
         Game.User.nowScene = nowScene;
@@ -171,11 +171,11 @@ public class LevelTests
         Game.Run("load City", "wait 0.5");
         float time = Game.Get<CarParkGameRule>("GameRule").time;
         Game.Run("wait 1");
-        Assert.True(Game.Get<CarParkGameRule>("GameRule").time < time); // mend 7: the next level's clock runs
+        Assert.True(Game.Get<CarParkGameRule>("GameRule").time < time); // the next level's clock runs
     }
 
     [Fact]
-    public void J26_ChangeVehicleAndCameras()
+    public void ChangeVehicleAndCameras()
     {
         CarParkGameRule rule = City();
         VehicleType car = Game.Get<VehicleType>("Car");
@@ -196,7 +196,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J27_BusStopBoardsPeopleThenTheFinalPointWinsTheLastLevel()
+    public void BusStopBoardsPeopleThenTheFinalPointWinsTheLastLevel()
     {
         CarParkGameRule rule = City(3);
         Game.Run("send BusStop1 OnTriggerEnter Car", "send BusStop1 OnTriggerEnter CraneTruck");
@@ -207,7 +207,7 @@ public class LevelTests
         Assert.True(Truck.canControl && On("FinalPoint"));
         Assert.Equal("Camera1", rule.followCamera.cameraName);
         Game.Run("send FinalPoint OnTriggerEnter CraneTruck", "wait 5");
-        // mend 4: the last level has no next level, yet pays and shows the win buttons
+        // the last level has no next level, yet pays and shows the win buttons
         Assert.True(On("winOverButtonPanel"));
         Assert.Equal(1900 + (int)(rule.time * 2), Game.User.money);
     }
@@ -215,7 +215,7 @@ public class LevelTests
     static CargoZoneInVehicle ZoneOf(string mission) { return Game.Object(mission).transform.parent.parent.GetComponent<CargoZoneInVehicle>(); }
 
     [Fact]
-    public void J28_CargoLevelTakesTheTruckCargoOffThenSetsTheCraneCargoDown_LocksFollow()
+    public void CargoLevelTakesTheTruckCargoOffThenSetsTheCraneCargoDown_LocksFollow()
     {
         City(2);
         CargoZoneInVehicle full = ZoneOf("Mission2");
@@ -250,7 +250,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J29_RandomCargoFillsChosenZonesWithRandomSkins()
+    public void RandomCargoFillsChosenZonesWithRandomSkins()
     {
         City();
         CargoZoneInVehicleRandom yard = Game.Get<CargoZoneInVehicleRandom>("CargoYard");
@@ -267,7 +267,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J30_RideBoardsAndLeavesTheCar()
+    public void RideBoardsAndLeavesTheCar()
     {
         City();
         VehicleController car = Game.Get<VehicleController>("Car");
@@ -286,7 +286,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J31_BoatFollowsTheAxes()
+    public void BoatFollowsTheAxes()
     {
         City();
         DW_BoatController boat = Game.Get<DW_BoatController>("Boat");
@@ -307,7 +307,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J32_SceneryDancersColorDoorAndLamp()
+    public void SceneryDancersColorDoorAndLamp()
     {
         Game.Start();
         Game.User.nowlevel = 3;

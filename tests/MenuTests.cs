@@ -8,7 +8,7 @@ public class MenuTests
     static string Shown(GameObject[] marks) { return string.Concat(marks.Select(m => m.activeSelf ? 1 : 0)); }
 
     [Fact]
-    public void J01_TitleShowsCoverMakesOverlayAndCallsHooks()
+    public void TitleShowsCoverMakesOverlayAndCallsHooks()
     {
         Game.Start();
         Assert.True(Game.Object("CoverPanel").activeSelf);
@@ -21,7 +21,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J02_SoundAndMusicSwitchesAreStoredAndShownOnNextStart()
+    public void SoundAndMusicSwitchesAreStoredAndShownOnNextStart()
     {
         Game.Start();
         Game.Run("send SoundToggle set_isOn false");
@@ -36,7 +36,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J03_SettingsToggleAndClose_Mend3ReopensAfterClose()
+    public void SettingsToggleAndClose_ReopensAfterClose()
     {
         Game.Start();
         GameObject panel = Game.Object("SettingPanel");
@@ -51,7 +51,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J04_PlayFirstTimeGoesToHelpLaterThroughLoadingToGarage()
+    public void PlayFirstTimeGoesToHelpLaterThroughLoadingToGarage()
     {
         Game.Start();
         Game.Run("send Cover OnPlayer");
@@ -66,7 +66,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J05_HelpOpensItsPanel_BackToCover_PlayToGarage()
+    public void HelpOpensItsPanel_BackToCover_PlayToGarage()
     {
         Game.Start();
         Game.Run("send Cover OnHelp", "wait 2.05");
@@ -80,7 +80,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J06_ExitDialogNoAndMoreGamesCloseIt_YesExitsAndQuits()
+    public void ExitDialogNoAndMoreGamesCloseIt_YesExitsAndQuits()
     {
         Game.Start();
         Game.Run("send ExitGame No");
@@ -94,7 +94,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J07_OverlayShowsAndHidesButtonsThatCallTheSdk_JiangliAdds500()
+    public void OverlayShowsAndHidesButtonsThatCallTheSdk_JiangliAdds500()
     {
         Game.Start();
         Game.Run("send MyTT sse", "wait 0.05");
@@ -110,11 +110,11 @@ public class MenuTests
         int money = Game.User.money;
         Game.Run("send MyTT jiangli");
         Assert.Equal(money + 500, Game.User.money);
-        Assert.DoesNotContain("error:", Game.Log); // mend 8
+        Assert.DoesNotContain("error:", Game.Log);
     }
 
     [Fact]
-    public void J08_CoinsLabelFollowsMoney_ShopCallsHook7()
+    public void CoinsLabelFollowsMoney_ShopCallsHook7()
     {
         Game.Start("Garage");
         Game.Run("wait 0.05");
@@ -128,7 +128,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J09_ControlChoiceStoredShownByEveryPicker_Mend2LevelShowsIt()
+    public void ControlChoiceStoredShownByEveryPicker_LevelShowsIt()
     {
         Game.Start("Garage");
         Game.Run("wait 0.05");

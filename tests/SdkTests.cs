@@ -21,7 +21,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void J33_InterstitialsAtStartWinAndFailUnlessSwitchedOff()
+    public void InterstitialsAtStartWinAndFailUnlessSwitchedOff()
     {
         Game.Start("City");
         Game.Run("wait 1", "send ParkArea1 OnTriggerEnter CraneCargo", "wait 5");
@@ -34,7 +34,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void J34_BannerLoadsHidesWhileMoreGamesShowAndComesBack()
+    public void BannerLoadsHidesWhileMoreGamesShowAndComesBack()
     {
         Game.Start("Demo");
         Game.Run("wait 2.5", "send AdmobAdAgent ReceiveAd", "send MoreGamesManager Show");
@@ -46,7 +46,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void J35_SwitchesRefreshEveryComponent()
+    public void SwitchesRefreshEveryComponent()
     {
         Game.Start("Demo");
         Game.Run("wait 2.5", "send AdmobAdAgent ReceiveAd", "send ZallalinSDK CloseHouseAdAllTheTime",
@@ -73,7 +73,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void J36_RestoreAfterAPaidPurchaseShowsSuccessAndStoresTheFlag()
+    public void RestoreAfterAPaidPurchaseShowsSuccessAndStoresTheFlag()
     {
         Game.Start("Garage");
         Unibiller.answerPaidForTests = true;
@@ -100,7 +100,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void J37_VideoItemShowsReadyAndCompletion()
+    public void VideoItemShowsReadyAndCompletion()
     {
         Game.Start("Demo");
         Assert.Equal("IsDefaultUnityVideoAdReady : True", Text("DefaultVideoReady"));
@@ -112,7 +112,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void J38_HouseAdLoadsAndItsClickOpensTheLink()
+    public void HouseAdLoadsAndItsClickOpensTheLink()
     {
         Game.Start("Demo");
         Game.Run("wait 0.1");
@@ -147,7 +147,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void J39_PushRegistersAndClickedNotificationsOpenPages()
+    public void PushRegistersAndClickedNotificationsOpenPages()
     {
         Game.Start("Demo");
         Assert.Equal("gcm-" + SystemInfo.deviceUniqueIdentifier, Assert.Single(AdServer.DeviceCodes));
@@ -164,7 +164,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void J40_RateAndShareButtons()
+    public void RateAndShareButtons()
     {
         Game.Start("Demo");
         int before = Game.Log.Length;
@@ -177,7 +177,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void J41_MessageBoxModesAndCallbacks()
+    public void MessageBoxModesAndCallbacks()
     {
         Game.Start("Demo");
         Game.Run("send MessageBoxDemo ShowOption");
@@ -197,7 +197,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void J42_DemoSceneButtons()
+    public void DemoSceneButtons()
     {
         Game.Start("Demo");
         Game.Run("send LevelIndexInput set_text 7", "send LevelInput set_text 3", "send DemoScene LevelIndexChange", "send DemoScene TestAnalytics", "send DemoScene SetTimeScaleFreeze",
@@ -217,7 +217,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void J42_DebugBoxAfterThirtyOneTapsBottomLeft()
+    public void DebugBoxAfterThirtyOneTapsBottomLeft()
     {
         Game.Start("Demo");
         for (int i = 0; i < 20; i++) Game.Run("key Mouse0");
@@ -231,7 +231,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void J42_SetPXAndTheWaterDemoMenu()
+    public void SetPXAndTheWaterDemoMenu()
     {
         Game.Start("Demo");
         ZallalinComponent banner = Game.Get<ZallalinAdMobBanner>("Banner");
