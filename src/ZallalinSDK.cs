@@ -146,7 +146,7 @@ public class ZallalinSDK : MonoBehaviour {
 
     public void InitCanRestoreFlag()
     {
-        _canRestore = PlayerPrefs.GetInt("CanRestorePurchaseItem", 0) == 1;
+        _canRestore = PlayerPrefs.GetInt("CanRestorePurchaseItem", 0) == 1 ? true : false;
     }
 
 
